@@ -97,6 +97,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         this.interstitial.OnAdOpening += this.HandleInterstitialOpened;
         this.interstitial.OnAdClosed += this.HandleInterstitialClosed;
         this.interstitial.OnAdLeavingApplication += this.HandleInterstitialLeftApplication;
+        this.interstitial.SetInAppPurchaseProcessor(new GoogleMobileAdsDemoHandler());
         
         // Load the interstitial with the request.
         this.interstitial.LoadAd(this.createAdRequest());
@@ -119,6 +120,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         this.interstitial1.OnAdOpening += this.HandleInterstitialOpened;
         this.interstitial1.OnAdClosed += this.HandleInterstitialClosed;
         this.interstitial1.OnAdLeavingApplication += this.HandleInterstitialLeftApplication;
+        this.interstitial1.SetInAppPurchaseProcessor(new GoogleMobileAdsDemoHandler());
         
         // Load the interstitial with the request.
         this.interstitial1.LoadAd(this.createAdRequest());

@@ -62,4 +62,17 @@ public class AdsTests : SceneTest
         Assert.False(first.IsLoaded());
         Assert.True(Ads.interstitial.IsLoaded());
     }
+
+    [Fact]
+    public void OnlyTheGamesOwnCompletedPurchaseIsFinished()
+    {
+        foreach (InterstitialAd ad in new[] { Ads.interstitial, Ads.interstitial1 })
+        {
+            Assert.Empty(ad.purchases);
+            ad.CompletePurchase("com.example.other");
+            Assert.Empty(ad.purchases);
+            ad.CompletePurchase("com.selrono.DefenseGames");
+            Assert.True(Assert.Single(ad.purchases).finished);
+        }
+    }
 }

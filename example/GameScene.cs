@@ -146,13 +146,24 @@ public class GameScene
         }
     }
 
-    /// <summary>An enemy bullet of the tag; its child 1 is a rocket's smoke trail.</summary>
-    public static Collider2D Bullet(string tag)
+    /// <summary>The seven enemy bullet kinds, as their tags end.</summary>
+    public static readonly string[] BulletKinds = { "Machine", "Canon", "Flame", "Rocket", "Laser", "Tesla", "Plasma" };
+
+    /// <summary>An enemy bullet of the kind hits the tower; its child 1 is a rocket's smoke trail.</summary>
+    public static Collider2D Hit(TowerPlayerController tower, string kind)
     {
-        GameObject bullet = new GameObject("Bullet") { tag = tag };
+        GameObject bullet = new GameObject("Bullet") { tag = "EnemyBullet" + kind };
         Child(bullet, "Body");
         Child(bullet, "Smoke").AddComponent<ControllerEffectSmoke>();
-        return bullet.AddComponent<Collider2D>();
+        Collider2D collider = bullet.AddComponent<Collider2D>();
+        tower.gameObject.SendMessage("OnTriggerEnter2D", collider);
+        return collider;
+    }
+
+    /// <summary>The player's finger moves onto the tower.</summary>
+    public static void Touch(TowerPlayerController tower)
+    {
+        tower.gameObject.SendMessage("OnMouseEnter");
     }
 
     private static GameObject Hidden(string name)

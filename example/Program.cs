@@ -67,36 +67,36 @@ void Towers(string what)
 
 Console.WriteLine("9. Tower takes enemy fire");
 Towers("   start");
-foreach (string kind in new[] { "Machine", "Canon", "Flame", "Rocket", "Laser", "Tesla", "Plasma" })
+foreach (string kind in GameScene.BulletKinds)
 {
-    towers[0].gameObject.SendMessage("OnTriggerEnter2D", GameScene.Bullet("EnemyBullet" + kind));
+    GameScene.Hit(towers[0], kind);
 }
 Towers("   tower 0 hit by each of the seven bullets");
 while (!towers[3].isDead)
 {
-    towers[3].gameObject.SendMessage("OnTriggerEnter2D", GameScene.Bullet("EnemyBulletPlasma"));
+    GameScene.Hit(towers[3], "Plasma");
 }
 Towers("   tower 3 hit by plasma until it broke");
 Console.WriteLine("   living towers: " + string.Join(", ", level.listPlayersLiving) + "; sprite of tower 0: " + towers[0].GetComponent<SpriteRenderer>().sprite.name);
 
 Console.WriteLine("11. Choose towers");
-towers[0].gameObject.SendMessage("OnMouseEnter");
-towers[1].gameObject.SendMessage("OnMouseEnter");
+GameScene.Touch(towers[0]);
+GameScene.Touch(towers[1]);
 Console.WriteLine("   store: chosen " + data.numberTowerChooseInStore + ", light of 0 " + towers[0].lightChoose.activeSelf + ", light of 1 " + towers[1].lightChoose.activeSelf);
 data.canTouchMultiple = true;
-towers[2].gameObject.SendMessage("OnMouseEnter");
+GameScene.Touch(towers[2]);
 Console.WriteLine("   battle: chosen " + string.Join(", ", data.listTowerPlayerChoosed));
 
 Console.WriteLine("12. Item powers");
 level.useItemPower = true;
 level.itemUsing = TypeItem.HEALING;
-towers[0].gameObject.SendMessage("OnMouseEnter");
+GameScene.Touch(towers[0]);
 Towers("   healing on tower 0 (gun level " + PlayerPrefs.GetInt("GunLevel" + towers[0].gunType) + ")");
 level.useItemPower = true;
 level.itemUsing = TypeItem.SHIELD;
-towers[1].gameObject.SendMessage("OnMouseEnter");
+GameScene.Touch(towers[1]);
 Console.WriteLine("   shield on tower 1: " + towers[1].isShield + "; item display reset: " + level.itemUsing + ", " + level.itemPowerAnim.playing);
-towers[1].gameObject.SendMessage("OnTriggerEnter2D", GameScene.Bullet("EnemyBulletCanon"));
+GameScene.Hit(towers[1], "Canon");
 Towers("10. Tower shield: tower 1 hit by a canon shell");
 scene.Run(6.5f);
 Console.WriteLine("   after 6.5 s the shield is up: " + towers[1].isShield);

@@ -3,28 +3,15 @@ using Xunit;
 
 public class TowerTests : SceneTest
 {
-    private static readonly string[] Kinds = { "Machine", "Canon", "Flame", "Rocket", "Laser", "Tesla", "Plasma" };
-
-    private static void Hit(TowerPlayerController tower, string kind)
-    {
-        tower.gameObject.SendMessage("OnTriggerEnter2D", GameScene.Bullet("EnemyBullet" + kind));
-    }
-
-    private static void Touch(TowerPlayerController tower)
-    {
-        tower.gameObject.SendMessage("OnMouseEnter");
-    }
-
     [Fact]
     public void EachBulletKindTakesItsDamage()
     {
         TowerPlayerController tower = scene.towers[2];
         Assert.Equal(PlayerPrefs.GetInt("TowerHealth2"), tower.currentHealth);
-        for (int k = 0; k < Kinds.Length; k++)
+        for (int k = 0; k < GameScene.BulletKinds.Length; k++)
         {
             int health = tower.currentHealth;
-            Collider2D bullet = GameScene.Bullet("EnemyBullet" + Kinds[k]);
-            tower.gameObject.SendMessage("OnTriggerEnter2D", bullet);
+            Collider2D bullet = GameScene.Hit(tower, GameScene.BulletKinds[k]);
             Assert.Equal(health - scene.level.dameEnemyGuns[k], tower.currentHealth);
             Assert.False(bullet.gameObject.activeSelf);
         }
@@ -35,12 +22,11 @@ public class TowerTests : SceneTest
     [Fact]
     public void RocketSmokeGoesBackToItsRocket()
     {
-        Collider2D rocket = GameScene.Bullet("EnemyBulletRocket");
-        Transform smoke = rocket.transform.GetChild(1);
-        scene.towers[0].gameObject.SendMessage("OnTriggerEnter2D", rocket);
-        Assert.Null(smoke.parent);
+        Collider2D rocket = GameScene.Hit(scene.towers[0], "Rocket");
+        Assert.Equal(1, rocket.transform.childCount);
         scene.Run(0.6f);
-        Assert.Same(rocket.transform, smoke.parent);
+        Assert.Equal(2, rocket.transform.childCount);
+        Assert.NotNull(rocket.transform.GetChild(1).GetComponent<ControllerEffectSmoke>());
     }
 
     [Fact]
@@ -73,9 +59,9 @@ public class TowerTests : SceneTest
     {
         TowerPlayerController tower = scene.towers[0];
         tower.isShield = true;
-        foreach (string kind in Kinds)
+        foreach (string kind in GameScene.BulletKinds)
         {
-            Hit(tower, kind);
+            GameScene.Hit(tower, kind);
         }
         Assert.Equal(1000, tower.currentHealth);
     }
@@ -84,16 +70,16 @@ public class TowerTests : SceneTest
     public void StoreLightsOneTowerAndBattleCollectsTouchedTowers()
     {
         TowerPlayerController[] towers = scene.towers;
-        Touch(towers[0]);
-        Touch(towers[1]);
+        GameScene.Touch(towers[0]);
+        GameScene.Touch(towers[1]);
         Assert.Equal(1, scene.data.numberTowerChooseInStore);
         Assert.False(towers[0].lightChoose.activeSelf);
         Assert.True(towers[1].lightChoose.activeSelf);
 
         scene.data.canTouchMultiple = true;
-        Touch(towers[2]);
-        Touch(towers[3]);
-        Touch(towers[2]);
+        GameScene.Touch(towers[2]);
+        GameScene.Touch(towers[3]);
+        GameScene.Touch(towers[2]);
         Assert.Equal(new[] { 2, 3 }, scene.data.listTowerPlayerChoosed);
         Assert.True(towers[3].lightChoose.activeSelf);
     }
@@ -116,7 +102,7 @@ public class TowerTests : SceneTest
         PlayerPrefs.SetInt("GunLevel1", 2);
         tower.TakeDame(150);
         PickItem(TypeItem.HEALING);
-        Touch(tower);
+        GameScene.Touch(tower);
         Assert.Equal(950, tower.currentHealth);
         Assert.Equal("5450", scene.level.txtHealthPlayer.text);
         Assert.Equal(TypeItem.NONE, scene.level.itemUsing);
@@ -126,7 +112,7 @@ public class TowerTests : SceneTest
         Assert.DoesNotContain(scene.level.itemShows, icon => icon.activeSelf);
 
         PickItem(TypeItem.HEALING);
-        Touch(tower);
+        GameScene.Touch(tower);
         Assert.Equal(1000, tower.currentHealth);
         Assert.Equal("5500", scene.level.txtHealthPlayer.text);
     }
@@ -136,10 +122,10 @@ public class TowerTests : SceneTest
     {
         TowerPlayerController tower = scene.towers[1];
         PickItem(TypeItem.SHIELD);
-        Touch(tower);
+        GameScene.Touch(tower);
         Assert.Equal(TypeItem.NONE, scene.level.itemUsing);
         scene.Run(5.5f);
-        Hit(tower, "Canon");
+        GameScene.Hit(tower, "Canon");
         Assert.Equal(1500, tower.currentHealth);
         scene.Run(1f);
         Assert.False(tower.isShield);

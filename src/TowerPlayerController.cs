@@ -495,7 +495,7 @@ public class TowerPlayerController : MonoBehaviour
             gameObject.GetComponent<SpriteRenderer>().sprite = LoadData.THIS.towerSpriteHit2s[towerType];
         }
         
-        if (currentHealth<0)
+        if (currentHealth<=0)
         {
             this.isDead = true;
             FXSounds.THIS.fxSound.PlayOneShot(FXSounds.THIS.towerBreaks[towerType]);

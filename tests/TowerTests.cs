@@ -30,7 +30,7 @@ public class TowerTests : SceneTest
     }
 
     [Fact]
-    public void SpriteBreaksUnderTwoThirdsAndOneThirdAndTheTowerDiesBelowZero()
+    public void SpriteBreaksUnderTwoThirdsAndOneThirdAndTheTowerDiesAtZero()
     {
         TowerPlayerController tower = scene.towers[0];
         SpriteRenderer sprite = tower.GetComponent<SpriteRenderer>();
@@ -43,7 +43,7 @@ public class TowerTests : SceneTest
         Assert.Equal("TowerHit10", sprite.sprite.name);
         tower.TakeDame(1);
         Assert.Equal("TowerHit20", sprite.sprite.name);
-        tower.TakeDame(332);
+        tower.TakeDame(331);
         Assert.False(tower.isDead);
 
         tower.TakeDame(1);

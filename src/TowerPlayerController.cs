@@ -230,6 +230,12 @@ public class TowerPlayerController : MonoBehaviour
                 break2 = false;
                 gameObject.GetComponent<SpriteRenderer>().sprite = LoadData.THIS.towerSpriteHit1s[towerType];
             }
+            else if (currentHealth >= healthBreak1)
+            {
+                break1 = false;
+                break2 = false;
+                gameObject.GetComponent<SpriteRenderer>().sprite = LoadData.THIS.towerSpriteNomals[towerType];
+            }
             
         }
         

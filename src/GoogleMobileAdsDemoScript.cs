@@ -89,6 +89,12 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         string adUnitId = "unexpected_platform";
 #endif
 
+        // Clean up the previous InterstitialAd before creating a new one.
+        if (this.interstitial != null)
+        {
+            this.interstitial.Destroy();
+        }
+
         // Initialize an InterstitialAd.
         this.interstitial = new InterstitialAd(adUnitId);
         
@@ -111,6 +117,12 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 #else
         string adUnitId = "unexpected_platform";
 #endif
+
+        // Clean up the previous InterstitialAd before creating a new one.
+        if (this.interstitial1 != null)
+        {
+            this.interstitial1.Destroy();
+        }
 
         // Initialize an InterstitialAd.
         this.interstitial1 = new InterstitialAd(adUnitId);

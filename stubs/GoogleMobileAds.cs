@@ -1,6 +1,6 @@
 // Stand-in for Google Mobile Ads (GoogleMobileAds.Api), the game's ad service: no ad is fetched or
-// shown. An ad loads at once when asked and stays loaded until shown. A billing path: nothing is
-// bought unless a test calls CompletePurchase itself.
+// shown. An ad loads at once when asked and stays loaded until shown or destroyed. A billing path:
+// nothing is bought unless a test calls CompletePurchase itself.
 using System;
 using System.Collections.Generic;
 
@@ -52,13 +52,13 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd
     {
-#pragma warning disable CS0067 // no load fails and no one leaves the application here
+#pragma warning disable CS0067, CS0414 // no load fails and no one leaves the application here
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
-#pragma warning restore CS0067
+#pragma warning restore CS0067, CS0414
         private bool loaded;
         private IDefaultInAppPurchaseProcessor processor;
         /// <summary>Stand-in only: the purchases the processor took as valid.</summary>
@@ -88,6 +88,17 @@ namespace GoogleMobileAds.Api
             loaded = false;
             OnAdOpening?.Invoke(this, EventArgs.Empty);
             OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
+
+        // Releases the ad: it is no longer loaded and calls none of its handlers.
+        public void Destroy()
+        {
+            loaded = false;
+            OnAdLoaded = null;
+            OnAdFailedToLoad = null;
+            OnAdOpening = null;
+            OnAdClosed = null;
+            OnAdLeavingApplication = null;
         }
 
         public void SetInAppPurchaseProcessor(IDefaultInAppPurchaseProcessor processor)

@@ -5,9 +5,13 @@ public class BonusCoins : MonoBehaviour
 {
     private void OnEnable()
     {
-        if (LoadData.THIS.adsMob.interstitial.IsLoaded())
+        if (LoadData.THIS.adsMob.interstitial.IsLoaded() || LoadData.THIS.adsMob.interstitial1.IsLoaded())
         {
             gameObject.GetComponent<Button>().interactable = true;
+        }
+        else
+        {
+            gameObject.GetComponent<Button>().interactable = false;
         }
     }
 

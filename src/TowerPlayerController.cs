@@ -35,7 +35,7 @@ public class TowerPlayerController : MonoBehaviour
     private int numberLaserBulletShoot;
     private int numberTeslaBulletShoot;
 
-    private Quaternion quaStart = Quaternion.Euler(0, 0, 0);
+    private Quaternion startRotation = Quaternion.Euler(0, 0, 0);
 
     private GameObject smokeEffectObj;
 
@@ -53,7 +53,7 @@ public class TowerPlayerController : MonoBehaviour
         towerSpriteRenderer = GetComponent<SpriteRenderer>();
         towerSpriteRenderer.color = Color.white;
         effectTakeDame = false;
-        transform.rotation = quaStart;
+        transform.rotation = startRotation;
 
         isClickedTower = false;
         isDead = false;
@@ -172,8 +172,8 @@ public class TowerPlayerController : MonoBehaviour
     {
         isAttackByPoison = true;
         FXSounds.THIS.fxSound.PlayOneShot(FXSounds.THIS.poisionUp);
-        GameObject effectIce = Instantiate(Resources.Load("Prefabs/EffectItem/PoisonPower"),this.transform.position,this.transform.rotation) as GameObject;
-        effectIce.transform.parent = this.transform;
+        GameObject effectPoison = Instantiate(Resources.Load("Prefabs/EffectItem/PoisonPower"),this.transform.position,this.transform.rotation) as GameObject;
+        effectPoison.transform.parent = this.transform;
         yield return new WaitForSeconds(time);
         TakeDame(30);
         yield return new WaitForSeconds(time);
@@ -344,7 +344,7 @@ public class TowerPlayerController : MonoBehaviour
                 smokeEffectObj = other.transform.GetChild(1).gameObject;
                 smokeEffectObj.transform.parent = null;
                 other.gameObject.SetActive(false);
-                StartCoroutine(AttackToParentSmoke(smokeEffectObj));
+                StartCoroutine(AttachSmokeToParentLater(smokeEffectObj));
             }
             else
             {
@@ -360,7 +360,7 @@ public class TowerPlayerController : MonoBehaviour
                 var effect = LoadData.THIS.GetObjectPollingEffectShoot(1);
                 effect.transform.position =objPosition;
                 effect.SetActive(true);
-                StartCoroutine(AttackToParentSmoke(smokeEffectObj));
+                StartCoroutine(AttachSmokeToParentLater(smokeEffectObj));
                 TakeDame(LevelManager.THIS.dameEnemyGuns[3]);
 
             }
@@ -463,7 +463,7 @@ public class TowerPlayerController : MonoBehaviour
 
     void OnDisable()
     {
-        AttackSmokeToParent(smokeEffectObj);
+        AttachSmokeToParent(smokeEffectObj);
         if (transform.childCount == 10)
         {
             Destroy(transform.GetChild(9).gameObject);
@@ -519,7 +519,7 @@ public class TowerPlayerController : MonoBehaviour
         }
     }
 
-    IEnumerator AttackToParentSmoke(GameObject smoke)
+    IEnumerator AttachSmokeToParentLater(GameObject smoke)
     {
         ControllerEffectSmoke ctlEffect = smoke.GetComponent<ControllerEffectSmoke>();
         
@@ -529,7 +529,7 @@ public class TowerPlayerController : MonoBehaviour
            
     }
 
-    void AttackSmokeToParent(GameObject smoke)
+    void AttachSmokeToParent(GameObject smoke)
     {
         if (smoke != null)
         {

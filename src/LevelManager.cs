@@ -39,11 +39,11 @@ public class LevelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Takes dame off the players' total health; a negative dame gives health back.
+    /// Takes damage off the players' total health; a negative damage gives health back.
     /// </summary>
-    public void CaculatorHealthPlayer(int dame)
+    public void CaculatorHealthPlayer(int damage)
     {
-        healthPlayer -= dame;
+        healthPlayer -= damage;
         txtHealthPlayer.text = healthPlayer + "";
     }
 

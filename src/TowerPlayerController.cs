@@ -482,13 +482,13 @@ public class TowerPlayerController : MonoBehaviour
         
     }
 
-    public void TakeDame(int dame)
+    public void TakeDame(int damage)
     {
         LevelManager.THIS.numberShake += 1;
         animFlickerTower.Play("FlickerTower");
-        currentHealth -= dame;
+        currentHealth -= damage;
         LevelManager.THIS.animPlayerCharacter.SetInteger("State",3);
-        LevelManager.THIS.CaculatorHealthPlayer(dame);
+        LevelManager.THIS.CaculatorHealthPlayer(damage);
         
         if (currentHealth<healthBreak1 && break1 == false)
         {

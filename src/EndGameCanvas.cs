@@ -89,23 +89,23 @@ public class EndGameCanvas : MonoBehaviour
                 objShop.SetActive(true);
             }
             currentLeveltxt.text = PlayerPrefs.GetInt("CurrentLevel").ToString();
-            float towSurvived = 0;
-            float healthSuvived = 0;
+            float towersSurvived = 0;
+            float healthSurvived = 0;
             float maxHealthTower = 0;
             for (int i = 0; i < LevelManager.THIS.listTowerPlayerControllers.Count; i++)
             {
                 maxHealthTower += LevelManager.THIS.listTowerPlayerControllers[i].maxHealth;
                 if (!LevelManager.THIS.listTowerPlayerControllers[i].isDead)
                 {
-                    towSurvived++;
-                    healthSuvived += LevelManager.THIS.listTowerPlayerControllers[i].currentHealth;
+                    towersSurvived++;
+                    healthSurvived += LevelManager.THIS.listTowerPlayerControllers[i].currentHealth;
                 }
             }
             // Example: level 10, 3 of 4 towers alive gives (60 + 30) * 0.75 + 30 = 97 coins. Float
             // division keeps the fraction.
-            int coinsReceive = (int)((60 + PlayerPrefs.GetInt("CurrentLevel") * 3) * (towSurvived / PlayerPrefs.GetInt("NumberTower"))) + 30;
+            int coinsReceive = (int)((60 + PlayerPrefs.GetInt("CurrentLevel") * 3) * (towersSurvived / PlayerPrefs.GetInt("NumberTower"))) + 30;
             // Health ratio 0..1 maps to 1..4 after truncation; a full-health win gives 4 stars.
-            int starReceive = (int)(healthSuvived / maxHealthTower * 3 + 1);
+            int starReceive = (int)(healthSurvived / maxHealthTower * 3 + 1);
             PlayerPrefs.SetInt("YourStar", PlayerPrefs.GetInt("YourStar") + starReceive);
             yourCoinsCollected.text = coinsReceive + "";
             PlayerPrefs.SetInt("YourCoins", PlayerPrefs.GetInt("YourCoins") + coinsReceive);

@@ -11,9 +11,9 @@ public class HelpPanelController : MonoBehaviour
     void OnEnable()
     {
         FXSounds.THIS.fxSound.PlayOneShot(FXSounds.THIS.canvasMenuIn);
-        ScrollSnapRect temp = GetComponentInChildren<ScrollSnapRect>();
-        temp._currentPage = 0;
-        temp.txtInformationTut.text= temp.stringInformations[0];
+        ScrollSnapRect tutorial = GetComponentInChildren<ScrollSnapRect>();
+        tutorial._currentPage = 0;
+        tutorial.txtInformationTut.text= tutorial.stringInformations[0];
     }
 
     void OnDisable()

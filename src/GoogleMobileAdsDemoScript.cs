@@ -233,8 +233,6 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
-        string type = args.Type;
-        double amount = args.Amount;
     }
 
     public void HandleRewardBasedVideoLeftApplication(object sender, EventArgs args)

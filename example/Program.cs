@@ -1,6 +1,6 @@
 // The start: plays Unity's part for the game's scripts. It loads the first scene, builds the game's
-// scene, runs frames and, as a player would, presses the buttons and sends the touches and hits of
-// each job in shared/JOBS.md, printing what changed.
+// scene, runs frames and, as a player would, presses the buttons and sends the touches and hits that
+// each part of the game answers, printing what changed.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 new GameObject("Loading").AddComponent<LoadingScene>();
 MonoBehaviour.RunFrame(GameScene.Step);
-Console.WriteLine("1. Loading screen: scene \"" + SceneManager.GetActiveScene().name + "\" loaded");
+Console.WriteLine("Loading screen: scene \"" + SceneManager.GetActiveScene().name + "\" loaded");
 
 GameScene scene = new GameScene();
 LoadData data = scene.data;
@@ -16,7 +16,7 @@ LevelManager level = scene.level;
 TowerPlayerController[] towers = scene.towers;
 PlayerPrefs.SetInt("YourCoins", 1500);
 
-Console.WriteLine("2. Choose and buy a hero, with " + PlayerPrefs.GetInt("YourCoins") + " coins");
+Console.WriteLine("Choose and buy a hero, with " + PlayerPrefs.GetInt("YourCoins") + " coins");
 CanvasChooseCharacter choose = scene.chooseCharacter;
 Text popUpText = scene.popUp.GetComponent<Text>();
 choose.gameObject.SetActive(true);
@@ -42,7 +42,7 @@ choose.GetComponent<Animator>().playing = null;
 choose.BackClicked();
 Console.WriteLine("   back: animation " + choose.GetComponent<Animator>().playing);
 
-Console.WriteLine("3. Help panel");
+Console.WriteLine("Help panel");
 scene.help.mainCanvasPlay.SetActive(false);
 scene.help.gameObject.SetActive(true);
 ScrollSnapRect tutorial = scene.help.GetComponentInChildren<ScrollSnapRect>();
@@ -54,7 +54,7 @@ Console.WriteLine("   closed: chosen background shown " + scene.help.backGround.
     + ", main play canvas shown " + scene.help.mainCanvasPlay.activeSelf);
 
 scene.credits.ClosePanel();
-Console.WriteLine("4. Credits panel closed: settings shown " + scene.credits.canvasSetting.activeSelf + ", credits shown " + scene.credits.gameObject.activeSelf);
+Console.WriteLine("Credits panel closed: settings shown " + scene.credits.canvasSetting.activeSelf + ", credits shown " + scene.credits.gameObject.activeSelf);
 
 void Towers(string what)
 {
@@ -65,7 +65,7 @@ void Towers(string what)
     Console.WriteLine(what + " | team " + level.txtHealthPlayer.text);
 }
 
-Console.WriteLine("9. Tower takes enemy fire");
+Console.WriteLine("Tower takes enemy fire");
 Towers("   start");
 foreach (string kind in GameScene.BulletKinds)
 {
@@ -79,7 +79,7 @@ while (!towers[3].isDead)
 Towers("   tower 3 hit by plasma until it broke");
 Console.WriteLine("   living towers: " + string.Join(", ", level.listPlayersLiving) + "; sprite of tower 0: " + towers[0].GetComponent<SpriteRenderer>().sprite.name);
 
-Console.WriteLine("11. Choose towers");
+Console.WriteLine("Choose towers");
 GameScene.Touch(towers[0]);
 GameScene.Touch(towers[1]);
 Console.WriteLine("   store: chosen " + data.numberTowerChooseInStore + ", light of 0 " + towers[0].lightChoose.activeSelf + ", light of 1 " + towers[1].lightChoose.activeSelf);
@@ -87,7 +87,7 @@ data.canTouchMultiple = true;
 GameScene.Touch(towers[2]);
 Console.WriteLine("   battle: chosen " + string.Join(", ", data.listTowerPlayerChoosed));
 
-Console.WriteLine("12. Item powers");
+Console.WriteLine("Item powers");
 level.useItemPower = true;
 level.itemUsing = TypeItem.HEALING;
 GameScene.Touch(towers[0]);
@@ -97,11 +97,11 @@ level.itemUsing = TypeItem.SHIELD;
 GameScene.Touch(towers[1]);
 Console.WriteLine("   shield on tower 1: " + towers[1].isShield + "; item display reset: " + level.itemUsing + ", " + level.itemPowerAnim.playing);
 GameScene.Hit(towers[1], "Canon");
-Towers("10. Tower shield: tower 1 hit by a canon shell");
+Towers("   tower 1 hit by a canon shell through its shield");
 scene.Run(6.5f);
 Console.WriteLine("   after 6.5 s the shield is up: " + towers[1].isShield);
 
-Console.WriteLine("13. Ice and poison on tower 2");
+Console.WriteLine("Ice and poison on tower 2");
 towers[2].AttackByIce();
 towers[2].AttackByPoison();
 Towers("   iced " + towers[2].isAttackByIce + ", poisoned " + towers[2].isAttackByPoison);
@@ -110,9 +110,9 @@ Towers("   after 6 s: iced " + towers[2].isAttackByIce + ", poisoned " + towers[
 
 towers[1].isCanShoot = true;
 scene.Run(GameScene.Step);
-Console.WriteLine("14. Tower gun shoots: gun of tower 1 plays " + towers[1].animGun.playing);
+Console.WriteLine("Tower gun shoots: gun of tower 1 plays " + towers[1].animGun.playing);
 
-Console.WriteLine("5. End of a round at level 10");
+Console.WriteLine("End of a round at level 10");
 PlayerPrefs.SetInt("CurrentLevel", 10);
 EndGameCanvas end = scene.endGame;
 foreach (GameState state in new[] { GameState.WIN, GameState.LOSE, GameState.PAUSE })
@@ -128,7 +128,7 @@ foreach (GameState state in new[] { GameState.WIN, GameState.LOSE, GameState.PAU
     end.Hand.SetActive(false);
 }
 
-Console.WriteLine("6. Bonus coins for an ad");
+Console.WriteLine("Bonus coins for an ad");
 GoogleMobileAdsDemoScript ads = data.adsMob;
 scene.bonusCoins.gameObject.SetActive(true);
 int before = PlayerPrefs.GetInt("YourCoins");
@@ -136,7 +136,7 @@ Console.WriteLine("   button usable: " + scene.bonusCoins.GetComponent<Button>()
 scene.bonusCoins.ClickWatchAds();
 Console.WriteLine("   watched: coins +" + (PlayerPrefs.GetInt("YourCoins") - before) + ", animation " + scene.bonusCoins.GetComponent<Animator>().playing);
 
-Console.WriteLine("7. Interstitial ads");
+Console.WriteLine("Interstitial ads");
 GoogleMobileAds.Api.InterstitialAd shown = ads.interstitial;
 ads.ShowAdsmob();
 Console.WriteLine("   ShowAdsmob: shown ad still loaded " + shown.IsLoaded() + ", new ad requested and loaded " + (ads.interstitial != shown && ads.interstitial.IsLoaded()));
@@ -149,5 +149,5 @@ for (int i = 0; i < 10; i++)
 }
 Console.WriteLine("   every 180 s: shown " + timed + " times in 10");
 
-Console.WriteLine("8. In-app purchase check: a processor is registered on each ad; purchases paid without a test's call: "
+Console.WriteLine("In-app purchase check: a processor is registered on each ad; purchases paid without a test's call: "
     + (ads.interstitial.purchases.Count + ads.interstitial1.purchases.Count));
